@@ -1,0 +1,52 @@
+using UnityEngine;
+using System.Collections;
+
+public class BloodSuckerColider : MonoBehaviour {
+
+    public surgeryScene surgerySceneObjects;
+	
+    void OnCollisionEnter2D(Collision2D other)
+    {
+        if(other.transform.tag == "BloodSTip")
+        {
+            Debug.Log("colliding");
+            // Dragging pauses 1.5 s after each drop, then disableDrag turns it back on.
+            surgerySceneObjects.dragbloodSucker = false;
+            // Turning the filling off then on restarts its animation.
+            surgerySceneObjects.bloodSuckerFilling.SetActive(false);
+            gameObject.GetComponent<Animator>().enabled = false;
+            gameObject.GetComponent<BoxCollider2D>().enabled = false;
+            gameObject.GetComponent<FadeOutBlood>().enabled = true;
+            // The counter is on GameManager and is not reset here, so it keeps its value across
+            // scene loads.
+            GameManager.Instance.bloodCount += 1;
+            surgerySceneObjects.bloodSuckerFilling.SetActive(true);
+            StartCoroutine(disableDrag());
+            // The sixth drop ends the step.
+            if (GameManager.Instance.bloodCount == 6)
+            {
+                Debug.Log("working fine");
+                StartCoroutine(showTemprature());
+            }
+        }
+    }
+
+    IEnumerator disableDrag()
+    {
+        yield return new WaitForSeconds(1.5f);
+        surgerySceneObjects.dragbloodSucker = true;
+       
+    }
+
+    /// <summary>
+    /// Runs after disableDrag's 1.5 s wait, so dragging stays off when the step ends.
+    /// </summary>
+    IEnumerator showTemprature()
+    {
+        yield return new WaitForSeconds(1.5f);
+         surgerySceneObjects.movebloodSucker = true;
+          surgerySceneObjects.dragbloodSucker = false;
+          surgerySceneObjects.bloodDrops.SetActive(false);
+           surgerySceneObjects.woundOpenner.SetActive(true);
+    }
+}

@@ -1,0 +1,11 @@
+/// <summary>
+/// Flags use bits 24-26 only; FlipX | Rot90 is 0x5000000.
+/// </summary>
+[System.Flags]
+public enum tk2dTileFlags {
+	None		= 0,
+
+	FlipX		= 0x1000000,
+	FlipY		= 0x2000000,
+	Rot90		= 0x4000000,
+}
