@@ -7,7 +7,7 @@ public class CleaningSceneScript : MonoBehaviour
     // Start is called before the first frame update
     void Start()
     {
-        AdsCalling.Instance.ShowCrossPromotion ();
+        DMAD.Instance.ShowCrossPromotionNew ();
 
         Loading.SetActive(true);
 

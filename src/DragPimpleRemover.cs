@@ -115,7 +115,7 @@ public class DragPimpleRemover : MonoBehaviour
     }
     public void NextButton()
     {
-        AdsCalling.Instance.ShowInterstitial();
+        DMAD.Instance.ShowInterstitalNew();
 
         Loading.SetActive(true);
         nextbutton.SetActive(false);

@@ -10,7 +10,7 @@ public class LastSceneScript : MonoBehaviour
     void Start()
     {
        // The loading overlay is shown as the scene opens.
-       AdsCalling.Instance.ShowCrossPromotion();
+       DMAD.Instance.ShowCrossPromotionNew();
         Loading.SetActive(true);
         GameObject.Find("SceneBox").GetComponent<Animator>().Play("BannerAnim", -1, 0f);
         GameObject.Find("SceneBox").transform.GetChild(0).GetComponent<tk2dTextMesh>().text = "Happy Face";

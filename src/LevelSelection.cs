@@ -10,7 +10,7 @@ public class LevelSelection : MonoBehaviour {
     // Use this for initialization
     void Start () {
 
-        AdsCalling.Instance.ShowInterstitial();
+        DMAD.Instance.ShowInterstitalNew();
         Loading.SetActive(true);
         LevelId = PlayerPrefs.GetInt("GameLevel");
 

@@ -23,7 +23,7 @@ public class MainMenu : MonoBehaviour {
         if (GameManager.Instance.IsHome)
         {
             GameManager.Instance.IsHome = false;
-            AdsCalling.Instance.ShowInterstitial();
+            DMAD.Instance.ShowInterstitalNew();
             Loading.SetActive(true);
         }
         // Mute state lives on GameManager so it survives scene loads; both the button pair and the

@@ -10,7 +10,7 @@ public class Stitchscene : MonoBehaviour {
     {
         // The event name includes the character ID, giving one event per character.
         Analytics.CustomEvent("Level_2_"+GameManager.Instance.characterID+"_7");
-        AdsCalling.Instance.ShowInterstitial();
+        DMAD.Instance.ShowInterstitalNew();
         Loading.SetActive(true);
         GameObject.Find("SceneBox").GetComponent<Animator>().Play("BannerAnim", -1, 0);
         GameObject.Find("SceneBox").transform.GetChild(0).GetComponent<tk2dTextMesh>().text = "Perform Stitching";

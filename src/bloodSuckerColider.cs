@@ -17,8 +17,7 @@ public class BloodSuckerColider : MonoBehaviour {
             gameObject.GetComponent<Animator>().enabled = false;
             gameObject.GetComponent<BoxCollider2D>().enabled = false;
             gameObject.GetComponent<FadeOutBlood>().enabled = true;
-            // The counter is on GameManager and is not reset here, so it keeps its value across
-            // scene loads.
+            // The counter is on GameManager; surgeryScene's Start clears it on every visit.
             GameManager.Instance.bloodCount += 1;
             surgerySceneObjects.bloodSuckerFilling.SetActive(true);
             StartCoroutine(disableDrag());

@@ -127,9 +127,10 @@ public class DMAD : MonoBehaviour {
 			RequestCrossPromo ();
 			RequestRewardBasedVideo ();
 		}
-        // Unity Ads and the start banner are set up on every API level, outside the apiLevel
-        // check.
+        // Unity Ads, AdColony and the start banner are set up on every API level, outside the
+        // apiLevel check.
         Advertisement.Initialize (unityAdID);
+        ConfigureAds ();
         if (showBannerOnStart)
             RequestBanner ();
     }
@@ -175,9 +176,7 @@ public class DMAD : MonoBehaviour {
 			bannerView.OnAdLoaded += HandleAdLoaded;
 			// Called when an ad request failed to load.
 			bannerView.OnAdFailedToLoad += HandleAdFailedToLoad;
-			// HandleAdOpened is attached to OnAdLoaded, so it runs on every banner load and never
-			// on a click.
-			bannerView.OnAdLoaded += HandleAdOpened;
+			bannerView.OnAdOpening += HandleAdOpened;
 			// Called when the user returned from the app after an ad click.
 			bannerView.OnAdClosed += HandleAdClosed;
 			// Called when the ad click caused the user to leave the application.
@@ -195,13 +194,13 @@ public class DMAD : MonoBehaviour {
 	}
 
 	/// <summary>
-	/// Destroys the native view but keeps the reference, so a later ShowBanner takes the Show
-	/// branch rather than requesting a new banner.
+	/// Hides the banner but keeps it, so a later ShowBanner shows it again rather than requesting
+	/// a new banner.
 	/// </summary>
 	public void HideBanner()
 	{
 		if (bannerView != null) {
-			bannerView.Destroy();
+			bannerView.Hide();
 		}
 	}
 	public void ShowBanner()
@@ -393,7 +392,7 @@ public class DMAD : MonoBehaviour {
 	public string ShowMoreFun()
 	{
 		string returnString = string.Empty;
-		if (gameAccount == GameAccount.OXOAPPS) 
+		if (gameAccount == GameAccount.SYNELIO) 
 		{
 			returnString = "market://search?q=oxoapps&c=apps";
 		} 
@@ -642,6 +641,7 @@ public class DMAD : MonoBehaviour {
 	}
 	public void LogEvent(string eventString)
 	{
+		UnityEngine.Analytics.Analytics.CustomEvent(eventString);
     }
 	public int getRateUsFrequency()
 	{
