@@ -76,7 +76,7 @@ public abstract class Host
     {
         var menu = Obj();
         menu.name = "Tk2dMenuFinal";
-        return Add<AvatarandLevelScript>(menu, a => { a.LevelText = Obj(typeof(tk2dTextMesh)).GetComponent<tk2dTextMesh>(); a.LevelUp = Obj(); });
+        return Add<AvatarandLevelScript>(menu, a => { a.LevelText = Obj(typeof(tk2dTextMesh)).GetComponent<tk2dTextMesh>(); a.LevelUp = Obj(); a.LevelUp.SetActive(false); });
     }
 
     // Presses the tool where it stands, drags it to the spot and holds it there a moment.

@@ -113,3 +113,232 @@ public class ScreenTests : Host
         Assert.Equal(new[] { "Level_2_0" }, Engine.Events.FindAll(e => e.StartsWith("Level_2")));
     }
 }
+
+public class LevelEndTests : Host
+{
+    GameObject Button() { return Obj(typeof(tk2dButton)); }
+
+    CheckUpScript Checkup(int characterID)
+    {
+        Game(characterID);
+        Menu();
+        return Add<CheckUpScript>(Obj(), s =>
+        {
+            s.Chracters = Kids(2, false); s.HappyFace = Kids(2, false); s.Loading = Obj();
+            s.Masks = Kids(2, true, typeof(BoxCollider));
+        });
+    }
+
+    [Fact]
+    public void ReachingTheTargetLevelShowsTheLevelUpAndWaits()
+    {
+        var s = Checkup(0);
+        var text = SceneBox();
+        Engine.Run(0.1f);
+        var menu = GameObject.Find("Tk2dMenuFinal").GetComponent<AvatarandLevelScript>();
+        s.onNextClick(Button());
+        Assert.Equal(1, PlayerPrefs.GetInt("LevelAchieved"));
+        Assert.Equal("1", menu.LevelText.text);
+        Assert.True(menu.LevelUp.activeSelf);
+        Engine.Run(3f);
+        Assert.Equal(0, Application.loadedLevel);
+        Engine.Run(0.2f);
+        Assert.Equal(1, Application.loadedLevel);
+        Assert.Equal(1, PlayerPrefs.GetInt("GameLevel"));
+        Assert.Equal(2, PlayerPrefs.GetInt("TargetLevel"));
+    }
+
+    [Fact]
+    public void TheLastLevelCompletesTheGameAndProgressStopsAt32()
+    {
+        PlayerPrefs.SetInt("LevelAchieved", 31);
+        PlayerPrefs.SetInt("TargetLevel", 32);
+        var s = Checkup(0);
+        SceneBox();
+        Engine.Run(0.1f);
+        s.onNextClick(Button());
+        Assert.Equal(1, PlayerPrefs.GetInt("GameComplete"));
+        Engine.Run(3.2f);
+        // Once complete, reaching the level again neither waits nor shows the level-up.
+        var menu = Menu();
+        s.onNextClick(Button());
+        Assert.Equal(32, PlayerPrefs.GetInt("LevelAchieved"));
+        Assert.False(menu.LevelUp.activeSelf);
+        Application.loadedLevel = 0;
+        Engine.Run(0.1f);
+        Assert.Equal(1, Application.loadedLevel);
+    }
+
+    [Fact]
+    public void CheckupShowsTheCharacterAndSavesItsStage()
+    {
+        PlayerPrefs.SetInt("TargetLevel", 5);
+        var s = Checkup(1);
+        var text = SceneBox();
+        Engine.Run(0.1f);
+        Assert.True(Shown(s.Chracters, 1) && Shown(s.HappyFace, 1) && !Shown(s.Chracters, 0));
+        Assert.Equal("Perform Checkup", text.text);
+        Assert.Equal("BannerAnim", GameObject.Find("SceneBox").GetComponent<Animator>().state);
+        Assert.Null(s.Masks.transform.GetChild(1).GetComponent<BoxCollider>());
+        var button = Button();
+        s.onNextClick(button);
+        Engine.Run(0.1f);
+        Assert.False(button.GetComponent<tk2dButton>().enabled);
+        Assert.Equal(1, Application.loadedLevel);
+        Assert.Equal(5, PlayerPrefs.GetInt("GameLevel"));
+        Application.loadedLevel = 3;
+        s.onBackClick();
+        Engine.Run(0.1f);
+        Assert.Equal(2, Application.loadedLevel);
+    }
+
+    [Fact]
+    public void SurgeryEndSavesItsStage()
+    {
+        PlayerPrefs.SetInt("TargetLevel", 5);
+        Game(0);
+        Menu();
+        var text = SceneBox();
+        var s = Add<SurgerysceneNew>(Obj());
+        Engine.Run(0.1f);
+        Assert.Equal("Perform Surgery", text.text);
+        s.onNextClick(Button());
+        Engine.Run(0.1f);
+        Assert.Equal(2, PlayerPrefs.GetInt("GameLevel"));
+        Assert.Equal(1, Application.loadedLevel);
+        Application.loadedLevel = 4;
+        s.onBackClick();
+        Engine.Run(0.1f);
+        Assert.Equal(1, Application.loadedLevel);
+    }
+
+    [Fact]
+    public void SurgeryEndWaitsOnALevelUpAndSavesTheSecondCharactersStage()
+    {
+        Game(1);
+        Menu();
+        SceneBox();
+        var s = Add<SurgerysceneNew>(Obj());
+        Engine.Run(0.1f);
+        s.onNextClick(Button());
+        Engine.Run(3f);
+        Assert.Equal(0, PlayerPrefs.GetInt("GameLevel"));
+        Engine.Run(0.2f);
+        Assert.Equal(6, PlayerPrefs.GetInt("GameLevel"));
+    }
+
+    [Fact]
+    public void NextButtonsLeaveGameLevelEightAndAboveAlone()
+    {
+        PlayerPrefs.SetInt("GameLevel", 9);
+        PlayerPrefs.SetInt("TargetLevel", 5);
+        var s = Checkup(1);
+        SceneBox();
+        Engine.Run(0.1f);
+        s.onNextClick(Button());
+        Add<CleaningSceneScript>(Obj()).OnNextClick();
+        Assert.Equal(9, PlayerPrefs.GetInt("GameLevel"));
+    }
+
+    [Fact]
+    public void CleaningEndShowsTheCrossPromotionAndSavesItsStage()
+    {
+        Game(1);
+        Ads();
+        var text = SceneBox();
+        var s = Add<CleaningSceneScript>(Obj(), c => { c.Loading = Obj(); c.PopUp = Obj(); c.PopUp.SetActive(false); });
+        Engine.Run(0.5f);
+        Assert.Equal(new[] { "cross" }, InterstitialAd.Shown);
+        Assert.True(s.Loading.activeSelf);
+        Assert.Equal("Cleaning", text.text);
+        s.onBackClick();
+        Assert.True(s.PopUp.activeSelf);
+        Engine.Key(KeyCode.Escape);
+        Engine.Run(0.1f);
+        Assert.False(s.PopUp.activeSelf);
+        s.OnNextClick();
+        Engine.Run(0.1f);
+        Assert.Equal(7, PlayerPrefs.GetInt("GameLevel"));
+        Assert.Equal(1, Application.loadedLevel);
+        Application.loadedLevel = 0;
+        s.Yes();
+        Engine.Run(0.1f);
+        Assert.Equal(1, Application.loadedLevel);
+    }
+
+    [Fact]
+    public void StitchingEndGoesToTheLastScene()
+    {
+        Game(1);
+        Ads();
+        Menu();
+        var text = SceneBox();
+        var s = Add<Stitchscene>(Obj(), c => c.Loading = Obj());
+        Engine.Run(0.5f);
+        Assert.Contains("Level_2_1_7", Engine.Events);
+        Assert.Equal(new[] { "inter" }, InterstitialAd.Shown);
+        Assert.Equal("Perform Stitching", text.text);
+        s.onNextClick(Button());
+        Engine.Run(3f);
+        Assert.Null(Application.loadedLevelName);
+        Engine.Run(0.2f);
+        Assert.Equal("LastScene", Application.loadedLevelName);
+        s.onBackClick();
+        Engine.Run(0.1f);
+        Assert.Equal(5, Application.loadedLevel);
+        Application.loadedLevelName = null;
+        s.OnNextClick();
+        Engine.Run(0.1f);
+        Assert.Equal("LastScene", Application.loadedLevelName);
+    }
+
+    [Fact]
+    public void LastSceneGoesHomeAndNeverLowersTheStage()
+    {
+        var game = Game(0);
+        Ads();
+        var text = SceneBox();
+        var s = Add<LastSceneScript>(Obj(), c => { c.Loading = Obj(); c.AreYouSure = Obj(); c.AreYouSure.SetActive(false); c.Chracters = Kids(2, false); });
+        Engine.Run(0.5f);
+        Assert.Equal(new[] { "cross" }, InterstitialAd.Shown);
+        Assert.Equal("Happy Face", text.text);
+        Assert.True(Shown(s.Chracters, 0) && s.Loading.activeSelf);
+        s.OnNextClick();
+        Assert.True(s.AreYouSure.activeSelf);
+        s.Yes();
+        Engine.Run(0.1f);
+        Assert.True(game.IsHome);
+        Assert.Equal(1, Application.loadedLevel);
+        Assert.Equal(4, PlayerPrefs.GetInt("GameLevel"));
+        game.characterID = 1;
+        s.Yes();
+        Assert.Equal(8, PlayerPrefs.GetInt("GameLevel"));
+        game.characterID = 0;
+        s.Yes();
+        Assert.Equal(8, PlayerPrefs.GetInt("GameLevel"));
+    }
+
+    [Fact]
+    public void SkinCuttingMovesToTheNextAndPreviousScene()
+    {
+        var s = Add<SkinCutting>(Obj());
+        Application.loadedLevel = 3;
+        s.onNextClick();
+        Engine.Run(0.1f);
+        Assert.Equal(4, Application.loadedLevel);
+        s.onBackClick();
+        Engine.Run(0.1f);
+        Assert.Equal(3, Application.loadedLevel);
+    }
+
+    [Fact]
+    public void ReloadLoadsTheCurrentSceneAgain()
+    {
+        var s = Add<tk2dDemoReloadController>(Obj());
+        Application.loadedLevel = 3;
+        s.gameObject.SendMessage("Reload");
+        Engine.Run(0.1f);
+        Assert.Equal(3, Application.loadedLevel);
+        Assert.True(!s);
+    }
+}
