@@ -36,7 +36,7 @@ public class CheckupTests : Host
         var s = Add<StethoScript>(Obj(0f, -4f, typeof(ScaleTo), typeof(BoxCollider)), c =>
         {
             c.StethoPoint = Obj(typeof(BoxCollider)); c.StethoPoint.SetActive(false);
-            c.StethoMachine = Obj(6f, 0f); Child(c.StethoMachine, 6f, 0f, typeof(AudioSource));
+            c.StethoMachine = Obj(6f, 0f); Child(c.StethoMachine, 0f, 0f, typeof(AudioSource));
             c.BPMachine = Obj(6f, -3f); c.StarParticle = Obj(); c.SadFace = Faces(false); c.HappyFace = Faces(true);
         });
         Drag(s.gameObject, V(0.7f, -0.34f));
@@ -86,7 +86,7 @@ public class CheckupTests : Host
         var syringe = Obj(0f, -4f, typeof(ScaleTo), typeof(AudioSource));
         return Add<DragInjection>(syringe, c =>
         {
-            c.InjectionCollider = Child(syringe, 0f, -4f, typeof(BoxCollider));
+            c.InjectionCollider = Child(syringe, 0f, 0f, typeof(BoxCollider));
             c.Pointer = Obj(typeof(BoxCollider)); c.Pullar = Obj(1f, 1f); c.Filler = Obj();
             c.DetEffect = Obj(typeof(tk2dSprite)); c.Mask = Obj(6f, 0f); c.StarParticle = Obj();
             c.SadFace = Faces(false); c.HappyFace = Faces(true); c.isSkincutting = isSkincutting;
@@ -131,7 +131,7 @@ public class CheckupTests : Host
         var mask = Obj(0f, -4f, typeof(ScaleTo));
         var m = Add<DragMask>(mask, c =>
         {
-            c.MaskCollider = Child(mask, 0f, -4f, typeof(BoxCollider)); c.Pointer = Obj(typeof(BoxCollider));
+            c.MaskCollider = Child(mask, 0f, 0f, typeof(BoxCollider)); c.Pointer = Obj(typeof(BoxCollider));
             c.OxyMachine = Obj(-6f, 3f, typeof(MeshRenderer)); c.StarParticle = stars; c.Characters = characters;
             c.HappyFace = happy; c.SadFace = sad; c.Steam = steam; steam.SetActive(false);
         });

@@ -16,12 +16,13 @@ public abstract class Host
 
     protected static GameObject Obj(float x, float y, params Type[] with) { return Child(null, x, y, with); }
 
+    // x and y are from the parent's spot.
     protected static GameObject Child(GameObject parent, float x, float y, params Type[] with)
     {
         var g = new GameObject("o");
         if (parent)
             g.transform.SetParent(parent.transform);
-        g.transform.position = V(x, y);
+        g.transform.localPosition = V(x, y);
         foreach (var t in with)
             g.AddComponent(t);
         return g;
