@@ -44,6 +44,10 @@ public class ScreenTests : Host
         Engine.Run(0.1f);
         Assert.Equal(1, Application.loadedLevel);
         Assert.True(game && !m);
+        // The next scene's GameManager gives way to the one kept.
+        var copy = Game();
+        Engine.Run(0.1f);
+        Assert.True(!copy && GameManager.Instance == game);
     }
 
     LevelSelection Stages(int gameLevel)

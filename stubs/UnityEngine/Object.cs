@@ -10,10 +10,9 @@ namespace UnityEngine
 {
     public class Object
     {
-        string objectName;
         internal bool destroyed;
 
-        public virtual string name { get { return objectName; } set { objectName = value; } }
+        public string name;
 
         // A destroyed object compares equal to null, as the engine's do.
         public static implicit operator bool(Object o) { return !IsNull(o); }
@@ -111,7 +110,6 @@ namespace UnityEngine
         public GameObject gameObject { get; internal set; }
         public Transform transform { get { return gameObject.transform; } }
         public string tag { get { return gameObject.tag; } }
-        public override string name { get { return gameObject.name; } set { gameObject.name = value; } }
 
         public T GetComponent<T>() where T : Component { return gameObject.GetComponent<T>(); }
     }
@@ -166,7 +164,7 @@ namespace UnityEngine
     public class Transform : Component
     {
         internal readonly List<Transform> children = new List<Transform>();
-        public Transform parent { get; private set; }
+        internal Transform parent { get; private set; }
         public Vector3 localPosition;
         public Vector3 localScale = new Vector3(1f, 1f, 1f);
         public Quaternion localRotation;
