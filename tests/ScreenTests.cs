@@ -58,7 +58,7 @@ public class ScreenTests : Host
         SceneBox();
         return Add<LevelSelection>(Obj(), s =>
         {
-            s.AreYousure = Obj(); s.Loading = Obj(); s.Shadow = Obj();
+            s.AreYousure = Obj(); s.Loading = Obj(); s.Loading.SetActive(false); s.Shadow = Obj();
             s.Levels = Kids(5, true, typeof(tk2dButton), typeof(ScaleTo));
             for (int i = 0; i < 5; i++)
             {
@@ -73,6 +73,7 @@ public class ScreenTests : Host
     {
         var s = Stages(2);
         Engine.Run(0.5f);
+        Assert.True(s.Loading.activeSelf);
         Assert.Equal(new[] { "inter" }, InterstitialAd.Shown);
         Assert.Equal("Select Stage", GameObject.Find("SceneBox").transform.GetChild(0).GetComponent<tk2dTextMesh>().text);
         for (int i = 0; i < 5; i++)
