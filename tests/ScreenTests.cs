@@ -123,23 +123,25 @@ public class LevelEndTests : Host
 {
     GameObject Button() { return Obj(typeof(tk2dButton)); }
 
+    // The checkup screen, past its first frame.
     CheckUpScript Checkup(int characterID)
     {
         Game(characterID);
         Menu();
-        return Add<CheckUpScript>(Obj(), s =>
+        SceneBox();
+        var checkup = Add<CheckUpScript>(Obj(), s =>
         {
             s.Chracters = Kids(2, false); s.HappyFace = Kids(2, false); s.Loading = Obj();
             s.Masks = Kids(2, true, typeof(BoxCollider));
         });
+        Engine.Run(0.1f);
+        return checkup;
     }
 
     [Fact]
     public void ReachingTheTargetLevelShowsTheLevelUpAndWaits()
     {
         var s = Checkup(0);
-        var text = SceneBox();
-        Engine.Run(0.1f);
         var menu = GameObject.Find("Tk2dMenuFinal").GetComponent<AvatarandLevelScript>();
         s.onNextClick(Button());
         Assert.Equal(1, PlayerPrefs.GetInt("LevelAchieved"));
@@ -159,8 +161,6 @@ public class LevelEndTests : Host
         PlayerPrefs.SetInt("LevelAchieved", 31);
         PlayerPrefs.SetInt("TargetLevel", 32);
         var s = Checkup(0);
-        SceneBox();
-        Engine.Run(0.1f);
         s.onNextClick(Button());
         Assert.Equal(1, PlayerPrefs.GetInt("GameComplete"));
         Engine.Run(3.2f);
@@ -179,10 +179,8 @@ public class LevelEndTests : Host
     {
         PlayerPrefs.SetInt("TargetLevel", 5);
         var s = Checkup(1);
-        var text = SceneBox();
-        Engine.Run(0.1f);
         Assert.True(Shown(s.Chracters, 1) && Shown(s.HappyFace, 1) && !Shown(s.Chracters, 0));
-        Assert.Equal("Perform Checkup", text.text);
+        Assert.Equal("Perform Checkup", GameObject.Find("SceneBox").transform.GetChild(0).GetComponent<tk2dTextMesh>().text);
         Assert.Equal("BannerAnim", GameObject.Find("SceneBox").GetComponent<Animator>().state);
         Assert.Null(s.Masks.transform.GetChild(1).GetComponent<BoxCollider>());
         var button = Button();
@@ -238,8 +236,6 @@ public class LevelEndTests : Host
         PlayerPrefs.SetInt("GameLevel", 9);
         PlayerPrefs.SetInt("TargetLevel", 5);
         var s = Checkup(1);
-        SceneBox();
-        Engine.Run(0.1f);
         s.onNextClick(Button());
         Add<CleaningSceneScript>(Obj()).OnNextClick();
         Assert.Equal(9, PlayerPrefs.GetInt("GameLevel"));
