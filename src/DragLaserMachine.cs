@@ -21,6 +21,7 @@ public class DragLaserMachine : MonoBehaviour
             screenPoint = Camera.main.WorldToScreenPoint(gameObject.transform.position);
             offset = gameObject.transform.position - Camera.main.ScreenToWorldPoint(new Vector3(Input.mousePosition.x, Input.mousePosition.y, 0));
             gameObject.transform.GetChild(0).gameObject.SetActive(true);
+            gameObject.transform.GetChild(1).gameObject.SetActive(true);
             gameObject.GetComponent<ScaleTo>().enabled = false;
             gameObject.GetComponent<AudioSource>().enabled = true;
             iTween.ScaleTo(gameObject, new Vector3(1, 1, 1), 0.2f);

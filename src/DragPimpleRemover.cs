@@ -82,6 +82,7 @@ public class DragPimpleRemover : MonoBehaviour
                     iTween.ScaleTo(gameObject.transform.GetChild(1).gameObject, iTween.Hash("x", 1f, "y", 1f, "time", 2f, "easetype", iTween.EaseType.linear));
                     count++;
                     StartCoroutine("OpenDrag",pimples.transform.GetChild(i).gameObject);
+                    break;
                 }
             }
         }

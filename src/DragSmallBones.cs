@@ -99,6 +99,8 @@ public class DragSmallBones : MonoBehaviour
         {
             print("Else");
             gameObject.GetComponent<MeshRenderer>().enabled = true;
+            GetComponent<ScaleTo>().enabled = true;
+            this.gameObject.transform.localRotation = Quaternion.Euler(0, 0, 0);
             // Shows the tool again at its rest spot and unlocks dragging for the second bone.
             this.gameObject.transform.position = new Vector3(-0.269f, -4.24f, 0f);
             IsDone = false;

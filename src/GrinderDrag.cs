@@ -58,6 +58,7 @@ public class GrinderDrag : MonoBehaviour
                     iTween.MoveTo(Wounds.transform.GetChild(i).gameObject, iTween.Hash("x", 0f, "y", -8f, "time", 0.5f, "easetype", iTween.EaseType.linear));
                     count++;
                     StartCoroutine("OpenDrag", Wounds.transform.GetChild(i).gameObject);
+                    break;
                 }
             }
         }
@@ -70,6 +71,7 @@ public class GrinderDrag : MonoBehaviour
         Pimple.SetActive(false);
         this.gameObject.transform.position = new Vector3(-0.099f, -2.898f, 0f);
         iTween.RotateTo(this.gameObject, new Vector3(0, 0, 0), 0.2f);
+        WoundCollider.GetComponent<Animator>().enabled = false;
         iscollide = false;
         // All of the wounds' children must be removed before the bone placer is brought in.
         if (count == Wounds.transform.childCount)

@@ -39,8 +39,10 @@ public class OxiScript : MonoBehaviour
         gameObject.GetComponent<MeshRenderer>().enabled = false;
         OxiScreen.transform.GetChild(2).gameObject.SetActive(true);
         OxiScreen.transform.GetChild(0).gameObject.SetActive(true);
+        gameObject.GetComponent<BoxCollider>().enabled = false;
 
-        // AfterMask runs 3 seconds later; a second press within that time schedules a second run.
+        // AfterMask runs 3 seconds later; the collider is off, so a second press can't schedule a
+        // second run.
         Invoke("AfterMask", 3f);
     }
 

@@ -38,6 +38,14 @@ public class AdTests : Host
     }
 
     [Fact]
+    public void AdsStartWhereTheOsNamesNoApiLevel()
+    {
+        SystemInfo.operatingSystem = "iOS 17.1";
+        Ads();
+        Assert.True(MobileAds.Initialized && BannerView.Views[0].Showing);
+    }
+
+    [Fact]
     public void HiddenBannerShowsAgain()
     {
         var d = Ads();

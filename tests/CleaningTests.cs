@@ -70,7 +70,7 @@ public class CleaningTests : Host
         return Add<DragLaserMachine>(laser, c =>
         {
             Child(laser, 0f, 0f);
-            Child(laser, 0f, 0f, typeof(BoxCollider)).SetActive(false);
+            Child(laser, 0f, 0f, typeof(BoxCollider));
             c.Dirt = Obj();
             for (int i = 0; i < 7; i++)
                 Child(c.Dirt, 2f * i - 6f, 2f, typeof(BoxCollider), typeof(AudioSource), typeof(Germ));

@@ -4,12 +4,21 @@ using System;
 
 namespace UnityEngine
 {
-    // Centred on its object, its size times the object's scale, parents' included.
+    // Centred on its object, its size times the object's scale, parents' included; empty at the
+    // origin while the collider is off or its object inactive.
     public class BoxCollider : Behaviour
     {
         public Vector3 size = new Vector3(1f, 1f, 1f);
 
-        public Bounds bounds { get { return new Bounds(transform.position, Vector3.Scale(size, transform.lossyScale)); } }
+        public Bounds bounds
+        {
+            get
+            {
+                if (!enabled || !gameObject.activeInHierarchy)
+                    return new Bounds(new Vector3(0f, 0f, 0f), new Vector3(0f, 0f, 0f));
+                return new Bounds(transform.position, Vector3.Scale(size, transform.lossyScale));
+            }
+        }
     }
 
     // A unit square times the object's scale, in the x-y plane.

@@ -79,10 +79,10 @@ public class DMAD : MonoBehaviour {
 
 	void Awake(){
 		// Reads the three characters after the first '-' in the OS string as the API level. For
-		// example, "Android OS 9 / API-28 (...)" yields "28 ", which int.Parse accepts as 28. With
-		// no '-', IndexOf gives -1, so parsing starts at index 0, and non-numeric text makes
-		// int.Parse throw.
-		apiLevel = int.Parse(SystemInfo.operatingSystem.Substring(SystemInfo.operatingSystem.IndexOf("-") + 1,3));
+		// example, "Android OS 9 / API-28 (...)" yields "28 ", which int.TryParse accepts as 28. With
+		// no '-', IndexOf gives -1, so parsing starts at index 0, and non-numeric text leaves
+		// apiLevel at 0.
+		int.TryParse(SystemInfo.operatingSystem.Substring(SystemInfo.operatingSystem.IndexOf("-") + 1,3), out apiLevel);
 		// The first instance is kept for the whole session and later copies destroy themselves, so
 		// ads are initialized once per instance that survives.
 		if (instance == null) {
