@@ -87,7 +87,7 @@ namespace GoogleMobileAds.Api
         // Every banner made, for the host to read.
         public static readonly List<BannerView> Views = new List<BannerView>();
         public readonly AdSize size;
-        bool visible, destroyed;
+        bool visible;
 
         public BannerView(string adUnitId, AdSize adSize, AdPosition position)
         {
@@ -98,9 +98,8 @@ namespace GoogleMobileAds.Api
         public bool Showing { get { return visible && IsLoaded(); } }
 
         public void LoadAd(AdRequest request) { Load(); }
-        public void Show() { visible = !destroyed; }
+        public void Show() { visible = true; }
         public void Hide() { visible = false; }
-        public void Destroy() { visible = false; destroyed = true; }
     }
 
     public class InterstitialAd : Ad

@@ -147,7 +147,7 @@ namespace UnityEngine
 
         static List<T> Live<T>() where T : Behaviour
         {
-            return objects.Where(g => g.activeInHierarchy).SelectMany(g => g.components).OfType<T>().Where(b => b.enabled).ToList();
+            return Object.FindObjectsOfType<T>().Where(b => b.enabled).ToList();
         }
 
         static bool Alive(Behaviour b) { return b && b.enabled && b.gameObject.activeInHierarchy; }
