@@ -20,14 +20,14 @@ public class BSCollision : MonoBehaviour {
             gameObject.GetComponent<BoxCollider2D>().enabled = false;
             gameObject.GetComponent<Image>().enabled = false;
             surgerySceneObjects.BoneStraightnerPerform.SetActive(true);
-            StartCoroutine(showTemprature());
+            StartCoroutine(straightenBones());
         }
     }
 
     /// <summary>
     /// Times the bone steps: right bone at 1 s, left bone at 3 s, then release at 4.5 s.
     /// </summary>
-    IEnumerator showTemprature()
+    IEnumerator straightenBones()
     {
         yield return new WaitForSeconds(1.0f);
         surgerySceneObjects.URBone.GetComponent<Animator>().Play("rotateBones");

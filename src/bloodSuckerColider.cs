@@ -10,7 +10,7 @@ public class BloodSuckerColider : MonoBehaviour {
         if(other.transform.tag == "BloodSTip")
         {
             Debug.Log("colliding");
-            // Dragging pauses 1.5 s after each drop, then disableDrag turns it back on.
+            // Dragging pauses 1.5 s after each drop, then enableDrag turns it back on.
             surgerySceneObjects.dragbloodSucker = false;
             // Turning the filling off then on restarts its animation.
             surgerySceneObjects.bloodSuckerFilling.SetActive(false);
@@ -20,17 +20,17 @@ public class BloodSuckerColider : MonoBehaviour {
             // The counter is on GameManager; surgeryScene's Start clears it on every visit.
             GameManager.Instance.bloodCount += 1;
             surgerySceneObjects.bloodSuckerFilling.SetActive(true);
-            StartCoroutine(disableDrag());
+            StartCoroutine(enableDrag());
             // The sixth drop ends the step.
             if (GameManager.Instance.bloodCount == 6)
             {
                 Debug.Log("working fine");
-                StartCoroutine(showTemprature());
+                StartCoroutine(finishSucking());
             }
         }
     }
 
-    IEnumerator disableDrag()
+    IEnumerator enableDrag()
     {
         yield return new WaitForSeconds(1.5f);
         surgerySceneObjects.dragbloodSucker = true;
@@ -38,9 +38,9 @@ public class BloodSuckerColider : MonoBehaviour {
     }
 
     /// <summary>
-    /// Runs after disableDrag's 1.5 s wait, so dragging stays off when the step ends.
+    /// Runs after enableDrag's 1.5 s wait, so dragging stays off when the step ends.
     /// </summary>
-    IEnumerator showTemprature()
+    IEnumerator finishSucking()
     {
         yield return new WaitForSeconds(1.5f);
          surgerySceneObjects.movebloodSucker = true;
