@@ -42,9 +42,9 @@ public class DragMarker : MonoBehaviour
     {
         if (IsDrag)
             return;
-        Vector3 position = new Vector3(Input.mousePosition.x, Input.mousePosition.y, 0f);
-        Vector3 position2 = Camera.main.ScreenToWorldPoint(position) + offset;
-        base.transform.position = position2;
+        Vector3 curScreenPoint = new Vector3(Input.mousePosition.x, Input.mousePosition.y, 0f);
+        Vector3 curPosition = Camera.main.ScreenToWorldPoint(curScreenPoint) + offset;
+        transform.position = curPosition;
         // Overlap is tested with the first child's collider, the marker tip, not the root's.
         if (gameObject.transform.GetChild(0).GetComponent<BoxCollider>().bounds.Intersects(Pointer.GetComponent<BoxCollider>().bounds))
         {

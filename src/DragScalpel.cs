@@ -41,9 +41,9 @@ public class DragScalpel : MonoBehaviour
     {
         if (IsDrag)
             return;
-        Vector3 position = new Vector3(Input.mousePosition.x, Input.mousePosition.y, 0f);
-        Vector3 position2 = Camera.main.ScreenToWorldPoint(position) + offset;
-        base.transform.position = position2;
+        Vector3 curScreenPoint = new Vector3(Input.mousePosition.x, Input.mousePosition.y, 0f);
+        Vector3 curPosition = Camera.main.ScreenToWorldPoint(curScreenPoint) + offset;
+        transform.position = curPosition;
         // The hit test uses the separate ScalCollider, not the scalpel's own collider.
         if (ScalCollider.GetComponent<BoxCollider>().bounds.Intersects(Pointer.GetComponent<BoxCollider>().bounds))
         {

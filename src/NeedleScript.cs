@@ -51,9 +51,9 @@ public class NeedleScript : MonoBehaviour
     {
         if (isDrag)
             return;
-        Vector3 position = new Vector3(Input.mousePosition.x, Input.mousePosition.y, 0f);
-        Vector3 position2 = Camera.main.ScreenToWorldPoint(position) + offset;
-        base.transform.position = position2;
+        Vector3 curScreenPoint = new Vector3(Input.mousePosition.x, Input.mousePosition.y, 0f);
+        Vector3 curPosition = Camera.main.ScreenToWorldPoint(curScreenPoint) + offset;
+        transform.position = curPosition;
         // Hitting the pointer ends the drag for this stitch: isDrag blocks further movement and
         // isCollide blocks new presses.
         if (gameObject.GetComponent<BoxCollider>().bounds.Intersects(Pointer.GetComponent<BoxCollider>().bounds))
