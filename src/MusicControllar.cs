@@ -3,17 +3,17 @@ using UnityEngine;
 public class MusicControllar : MonoBehaviour {
 
     public static MusicControllar Instance;
-    private MusicControllar[] _Instance;
+    private MusicControllar[] instances;
     // Use this for initialization
 	void Awake () {
         // Keeps only the newest instance: any copy already carried over from an earlier scene is
         // destroyed, so music never doubles up on reload.
-        _Instance = FindObjectsOfType<MusicControllar>();
-        for (int we = 0; we < _Instance.Length; we++)
+        instances = FindObjectsOfType<MusicControllar>();
+        for (int i = 0; i < instances.Length; i++)
         {
-            if (_Instance[we] != this)
+            if (instances[i] != this)
             {
-                Destroy(_Instance[we].gameObject);
+                Destroy(instances[i].gameObject);
             }
         }
         // Survives scene loads so background music plays without restarting.
