@@ -413,9 +413,7 @@ public class DMAD : MonoBehaviour {
 	/// </summary>
 	public string ShowRateUs()
 	{
-        string returnString = string.Empty;
-
-        returnString = "market://details?id=" + bundleIdentifier;
+        string returnString = "market://details?id=" + bundleIdentifier;
         LogEvent("RateUsBtnPressed");
 
         return returnString;
@@ -646,8 +644,7 @@ public class DMAD : MonoBehaviour {
 	public int getRateUsFrequency()
 	{
 		// Returns 4 when the remote key is absent.
-		int freq = RemoteSettings.GetInt ("ShowRateUsAfterTimes", 4);
-		return freq;
+		return RemoteSettings.GetInt ("ShowRateUsAfterTimes", 4);
 	}
 
     #region AdColony
