@@ -64,11 +64,11 @@ public class GrinderDrag : MonoBehaviour
         }
 
     }
-    IEnumerator OpenDrag(GameObject Pimple)
+    IEnumerator OpenDrag(GameObject Wound)
     {
         yield return new WaitForSeconds(0.5f);
         this.gameObject.GetComponent<AudioSource>().enabled = false;
-        Pimple.SetActive(false);
+        Wound.SetActive(false);
         this.gameObject.transform.position = new Vector3(-0.099f, -2.898f, 0f);
         iTween.RotateTo(this.gameObject, new Vector3(0, 0, 0), 0.2f);
         WoundCollider.GetComponent<Animator>().enabled = false;
